@@ -68,13 +68,11 @@ namespace TRMX_FTPS
 		}
 		public static bool isUriNameGood(string strName, bool bAllowEmpty)
 		{
-			if ((!bAllowEmpty) && string.IsNullOrWhiteSpace(strName))
+			if (string.IsNullOrWhiteSpace(strName))
 			{
-				return false;
+				return bAllowEmpty;
 			}
 
-			// With bAllowEmpty set, a null name reaches this loop and throws; only an empty or
-			// blank string passes.
 			for (int q = 0; q < strName.Length; q++)
 			{
 				char ch = strName[q];

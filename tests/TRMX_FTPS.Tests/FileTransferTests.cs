@@ -30,6 +30,10 @@ public class FileTransferTests
 		Assert.False(FtpConnectionParams.isUriNameGood("hóst", true));
 		Assert.False(FtpConnectionParams.isUriNameGood("", false));
 		Assert.True(FtpConnectionParams.isUriNameGood("", true));
+		Assert.True(FtpConnectionParams.isUriNameGood(null, true));
+		Assert.True(FtpConnectionParams.isUriNameGood(" ", true));
+		Assert.False(FtpConnectionParams.isUriNameGood(null, false));
+		Assert.False(FtpConnectionParams.isUriNameGood(" ", false));
 	}
 
 	[Fact]
